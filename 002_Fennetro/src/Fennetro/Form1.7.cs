@@ -47,6 +47,21 @@ namespace Fennetro
 			_DateTime,
 			_ByteArray
 		}
+
+		private enum LANGUAGES_FOR_WORK
+		{
+			GERMAN = 1,
+			ENGLISH,
+			CZECH,
+			PORTUGUESE,
+			SLOVAK,
+			SPANISH,
+			FRENCH,
+			SERBIAN,
+			BOSNIAN,
+			POLISH,
+			TURKISH
+		}
 		
 		private delegate void refreshStatusDelegate(int progressBarDaten_Maximum, int progressBarDaten_Value);
 	}
