@@ -298,7 +298,8 @@ namespace Fennetro
                 for (int i = 0; i < 5; i++)         // 5 Wiederholungen
                 {
                     // Clears stale input so an old reply is not taken as the ACK for this frame.
-                    serialPortAlco.ReadExisting();
+                    // Mono's ReadExisting waits for the read timeout when nothing is there.
+                    if (serialPortAlco.BytesToRead > 0) serialPortAlco.ReadExisting();
                     // The log shows the unescaped bytes plus checksum, not the bytes actually
                     // written to the port.
                     mitschnitt.Append(DateTime.Now.ToString("\r\nHH:mm:ss:ffffff") + "  PC->Gerät  ");

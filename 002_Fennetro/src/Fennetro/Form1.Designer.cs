@@ -302,7 +302,7 @@ namespace Fennetro
             // 
             // serialPortAlco
             // 
-            this.serialPortAlco.BaudRate = 115000;
+            this.serialPortAlco.BaudRate = 115200;
             this.serialPortAlco.PortName = "COM2";
             this.serialPortAlco.ReadTimeout = 1000;
             // 
