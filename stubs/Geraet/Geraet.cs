@@ -61,6 +61,7 @@ namespace Geraet
             unlink(link);
             symlink(slave, link);
             Console.WriteLine("device on " + link + " -> " + slave);
+            Console.Out.Flush();
 
             List<byte> rahmen = null;
             byte[] buf = new byte[256];
