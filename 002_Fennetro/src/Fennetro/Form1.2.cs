@@ -552,6 +552,8 @@ namespace Fennetro
             "PDF",
             "JPG",
             getUebersetzung("comboPrinter", "comboBox")});
+            // Clear has reset the selection that the constructor made.
+            cbPrint.SelectedIndex = 0;
 
             toggleTablockToolStripMenuItem.Visible = false;
 

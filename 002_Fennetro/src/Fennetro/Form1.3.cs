@@ -288,10 +288,12 @@ namespace Fennetro
 					tabEinstellungenSetzen();
 				}
 
+				int nPrint = cbPrint.SelectedIndex;
 				cbPrint.Items.Clear();
 				// The printer entry is the only translated item, so the list is rebuilt after
 				// every language switch.
 				cbPrint.Items.AddRange(new object[] {"PDF", "JPG", getUebersetzung("comboPrinter", "comboBox")});
+				cbPrint.SelectedIndex = nPrint;
 			}
 			catch (Exception ex)
 			{
