@@ -131,5 +131,20 @@ namespace Fennetro.Tests
             Assert.Contains("\"fail\"", zeilen[2]);
             Assert.Contains("\"ftp\"", zeilen[3]);
         }
+
+        [Fact]
+        public void UK_Export_behaelt_die_Geraetedaten_wenn_eine_Zeile_nicht_umgesetzt_wird()
+        {
+            string seed = Path.Combine(Ordner, "uk-fehler.seed");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(Bin, "uk192.seed")).Replace("|White|", "|W|"));
+            File.Delete(Path.Combine(Ordner, "uk-fehler.xls"));
+            MitGeraet(seed, 14, (f, g) =>
+            {
+                Klick(f, "tabDatenspeicher", "pbAlleDaten");
+                MitDialog(() => Klick(f, "tabDatenspeicher", "pbDatenUK"), d => Speichern(d, "uk-fehler.xls"), d => Ok(d));
+                Assert.False(g.Log.Contains("<- 14 [00-00]"));
+                Assert.Equal(3, Ui(() => Grid(f).Rows.Count));
+            });
+        }
     }
 }

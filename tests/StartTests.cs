@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 using static Fennetro.Tests.Oberflaeche;
@@ -51,17 +52,21 @@ namespace Fennetro.Tests
         {
             string daten = Path.Combine(Ordner, "report.txt");
             File.WriteAllText(daten, "Geraetetyp:Alcotest 6020\nGeraetenummer:A123456\n#############################\n1\t01.05.2024\t0.10\n2\t02.05.2024\t0.20\n3\t03.05.2024\t0.30\n");
-            var fehler = new StringBuilder();
-            var p = Starten("Fennetro_Report.exe", "\"" + daten + "\" \"" + Path.Combine(Ordner, "alle.lst") + "\" 0 \"" + Ordner + "\"", fehler);
-            Assert.True(p.WaitForExit(60000));
-            p.WaitForExit();
-            string zeile = fehler.ToString();
-            Assert.Equal(0, p.ExitCode);
-            Assert.Contains("project '" + Path.Combine(Ordner, "alle.lst") + "'", zeile);
-            Assert.Contains("format 'PDF'", zeile);
-            Assert.Contains(".pdf'", zeile);
-            Assert.Contains("tables: KOPF=1 GERAET=3", zeile);
-            Assert.Contains("refused", zeile);
+            // Ohne Zielordner schreibt der Report in den Ordner der Reportdatei.
+            foreach (string ziel in new[] { Ordner, "" })
+            {
+                var fehler = new StringBuilder();
+                var p = Starten("Fennetro_Report.exe", "\"" + daten + "\" \"" + Path.Combine(Ordner, "alle.lst") + "\" 0 \"" + ziel + "\"", fehler);
+                Assert.True(p.WaitForExit(60000));
+                p.WaitForExit();
+                string zeile = fehler.ToString();
+                Assert.Equal(1, p.ExitCode);
+                Assert.Contains("project '" + Path.Combine(Ordner, "alle.lst") + "'", zeile);
+                Assert.Contains("format 'PDF'", zeile);
+                Assert.Matches("target '" + Regex.Escape(Ordner) + "/[0-9_-]+\\.pdf'", zeile);
+                Assert.Contains("tables: KOPF=1 GERAET=3", zeile);
+                Assert.Contains("refused", zeile);
+            }
         }
 
         [Fact]

@@ -64,6 +64,20 @@ namespace Fennetro.Tests
         }
 
         [Fact]
+        public void Leere_Antwort_auf_die_Anzahl_Messungen_beendet_das_Lesen_und_baut_die_Datentabelle()
+        {
+            string seed = Path.Combine(Ordner, "ohne14.seed");
+            File.WriteAllLines(seed, File.ReadAllLines(Path.Combine(Bin, "standard.seed")).Where(z => !z.StartsWith("14 ")));
+            MitGeraet(seed, 11, (f, g) =>
+            {
+                Assert.True(g.Empfangen("<- 14 []"));
+                Assert.Equal("", Text(f, "dfAnzMesswerte"));
+                Assert.Equal(5, Ui(() => Grid(f).Columns.Count));
+                Assert.False(g.Log.Contains("<- 15 []"));
+            });
+        }
+
+        [Fact]
         public void Geraeteuhr_laeuft()
         {
             MitGeraet("standard.seed", 11, (f, g) =>

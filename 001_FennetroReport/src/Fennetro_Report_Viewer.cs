@@ -38,16 +38,19 @@ namespace Fennetro_Report
             }
             else
             {
-                pathFile=pathReport+"\\" + dt.ToString("dd-MM-yyyy_HH-mm-ss");
+                pathFile=Path.GetDirectoryName(pathReport)+"\\" + dt.ToString("dd-MM-yyyy_HH-mm-ss");
             }
 
             bool bShowPrintMonitorDialog = false;
 
             LlPrintMode printMode = LlPrintMode.lsShowPrintMonitor;
 
-            // The return value is ignored. If the data file does not exist, iniDataSet returns
-            // true and binds no data.
-            iniDataSet(pathDaten);
+            // If the data file does not exist, iniDataSet returns true and binds no data. If it
+            // cannot be read, nothing is printed and the exit code is 1.
+            if (!iniDataSet(pathDaten))
+            {
+                Environment.Exit(1);
+            }
             LL.AutoMasterMode = LlAutoMasterMode.lsmAutoMasterModeScanDataset;
             LL.ExportOptions.Clear();
             if(format==0)//ExportPDF
@@ -84,16 +87,19 @@ namespace Fennetro_Report
             LL.ExportOptions.Add(LlExportOption.lsExportOptionFilename, Path.GetFileName(pathFile));
             LL.ExportOptions.Add(LlExportOption.lsExportOptionPathOnly, Path.GetDirectoryName(pathFile));
             
+            int exitCode = 0;
             try
             {
                 LL.Print(0, LlProject.lsProjectList, pathReport, false, printMode, LlBoxType.lsBoxInvalid, this.Handle, "Alco60xx Print", bShowPrintMonitorDialog, "");
             }
             catch (Exception)
-            { }
+            {
+                exitCode = 1;
+            }
             
-            // The constructor ends the process before the form is shown. The exit code is 0 even
-            // when Print threw.
-            Environment.Exit(0);
+            // The constructor ends the process before the form is shown. The exit code is 1 when
+            // Print threw.
+            Environment.Exit(exitCode);
         }
 
         private bool iniDataSet(string path)
@@ -219,6 +225,10 @@ namespace Fennetro_Report
                 {
                     OK = false;
                     MessageBox.Show("Fehler beim Einlesen der Kopfdaten.\r\n\r\n" + e.ToString(), "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                finally
+                {
+                    if (fs != null) { fs.Close(); }
                 }
 
             }

@@ -185,7 +185,7 @@ namespace Geraet
                     if (daten.Length > 0)
                         Schreiben(k, reg, daten);
                     berechtigung = reg.Berechtigung;
-                    antwort = Lesen(k, reg);
+                    antwort = register.ContainsKey(k) ? Lesen(k, reg) : reg.Wert;
                     break;
             }
             var a = new List<byte> { 0, (byte)k, berechtigung };

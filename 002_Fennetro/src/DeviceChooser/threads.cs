@@ -69,7 +69,7 @@ namespace DeviceChooser
             
             for (int c = 0; c < thrA_workers.Length; c++)
             {
-                if (thrA_workers[c].IsAlive)
+                if (thrA_workers[c] != null && thrA_workers[c].IsAlive)
                 {
                     thrA_workers[c].Abort();
                 }

@@ -186,8 +186,7 @@ namespace Fennetro
                 file = new StreamWriter(System.IO.Path.Combine(this.workingpath, "language.lng2"), true, Encoding.Unicode);
                 // Appends a line in the same layout that Sprachdateieinlesen parses: name, two
                 // empty fields, then one column per language. With SpracheTuerkisch as the count,
-                // each language column gets the default text. No line break is written, so
-                // consecutive appends end up on the same line.
+                // each language column gets the default text, and the line ends with a line break.
                 file.Write("\"" + sWort + "\";\"\";\"\";");
                 // The column count comes from SpracheTuerkisch, so this appends as many default
                 // columns as that value says.
@@ -195,6 +194,7 @@ namespace Fennetro
                 {
                     file.Write("\"" + sDefault + "\";");
                 }
+                file.WriteLine();
                 file.Close();
                 file = null;
             }
@@ -561,7 +561,7 @@ namespace Fennetro
             {
                 // Custom message 0x4004 is posted to WNDHANDLE when the program is started with a
                 // port passed in by the caller.
-                PostMessage(WNDHANDLE, 0x4004, 0, 0);
+                PostMessage((IntPtr)WNDHANDLE, 0x4004, IntPtr.Zero, IntPtr.Zero);
                 verbindenStartcenter();
 
             }
@@ -1005,13 +1005,13 @@ namespace Fennetro
             {
                 mitschneidenBefehl("Gerätenummer setzen");
                 // Each step runs only if the previous one succeeded. A failed write skips the rest
-                // but still reports "OK" status unless an exception is thrown.
+                // and reports "FALSE".
                 bool b = alcoSetGetGeraetenummer(true);
                 if (b) { b = alcoSetGetSensornummer(true); }
                 if (b) { b = alcoSetGetProbenahmenummer(true); }
                 if (b) { b = alcoSetGetPCBnummer(true); }
                 if (b) { b = alcoSetGetEinblasvolumen(true); }
-                setStatus("statusFERTIG", "LetztesKommandoGeraetedaten", "OK");
+                setStatus("statusFERTIG", "LetztesKommandoGeraetedaten", b ? "OK" : "FALSE");
             }
             catch (Exception ex)
             {

@@ -198,13 +198,14 @@ namespace Fennetro
 					menitemPoliceForce.Visible = false;
 				}
 
-				menitemAblageInitAndere.Text = PATHINIT;
-				menitemKonfigAndere.Text = PATHCONFIG;
-				menitemServiceReportAndere.Text = PATHTESTREPORT;
-				menitemReportSingleAndere.Text = PATHREPORTSINGLE;
+				menitemAblageInitBlank.Text = PATHINIT;
+				menitemKonfigBlank.Text = PATHCONFIG;
+				menitemServiceReportBlank.Text = PATHTESTREPORT;
+				menitemReportSingleBlank.Text = PATHREPORTSINGLE;
 				menitemReportAllBlank.Text = PATHREPORTALL;
 				menitemReportTargetBlank.Text = reportpath;
 				menitemPoliceForceBlank.Text = POLICEFORCE;
+				registryKey.Close();
 			}
 			catch (Exception ex)
 			{
@@ -220,6 +221,7 @@ namespace Fennetro
 				RegistryKey regKey;
 				regKey = Registry.CurrentUser.CreateSubKey(registrypfad, RegistryKeyPermissionCheck.ReadWriteSubTree);
 				regKey.SetValue(key, value, RegistryValueKind.DWord);
+				regKey.Close();
 			}
 			catch (Exception ex)
 			{
@@ -235,6 +237,7 @@ namespace Fennetro
 				RegistryKey regKey;
 				regKey = Registry.CurrentUser.CreateSubKey(registrypfad, RegistryKeyPermissionCheck.ReadWriteSubTree);
 				regKey.SetValue(key, value, RegistryValueKind.String);
+				regKey.Close();
 			}
 			catch (Exception ex)
 			{
@@ -1090,7 +1093,7 @@ namespace Fennetro
 						// The frame is 0x00, identifier, permission byte, payload, two checksum
 						// bytes, so the payload length is j - 5. Example: j = 7 gives a 2-byte
 						// payload copied from index 3. Exactly five bytes means an empty payload
-						// and returns 0 without touching receivedData.
+						// and returns 0; a number in receivedData is then left untouched.
 						if (j >= 5)
 						{
 							var anfrage = new byte[j - 5];
@@ -1114,6 +1117,10 @@ namespace Fennetro
 							int wert = 0;
 							switch (datentyp)
 							{
+								case DatenFormat._Zahl1Byte when anz == 0:
+								case DatenFormat._Zahl2Byte when anz == 0:
+								case DatenFormat._Zahl3Byte when anz == 0:
+									break;
 								case DatenFormat._WideString:
 									receivedData = Encoding.Unicode.GetString(anfrage, 0, anz);
 									break;

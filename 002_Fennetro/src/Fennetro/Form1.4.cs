@@ -1097,7 +1097,7 @@ namespace Fennetro
         // Rückgabewert: true wenn alle Transfers erfolgreich waren
         public bool alcoSetGetAnzahlMessungen(bool bSet, int nAnzahlMessungen)
         {
-            object startReadData = "";
+            object startReadData = 0;
             byte Berechtigung = 0;
             if (bSet)
             {
@@ -1105,8 +1105,7 @@ namespace Fennetro
             }
             mitschneidenBefehl("AnzahlMessungen");
             bool result = SendTo(14, DatenFormat._Zahl2Byte, bSet, ref startReadData, ref Berechtigung);
-            // The cast runs even when the transfer failed. In read mode startReadData may still be
-            // the empty string then, and the cast throws InvalidCastException.
+            // The cast runs even when the transfer failed; in read mode the count is then 0.
             AnzMessungen = (int)startReadData;
             if (result)
             {

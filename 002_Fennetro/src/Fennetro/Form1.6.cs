@@ -228,10 +228,10 @@ namespace Fennetro
         {
             Object oWert = 0;
 
-            // Limits are sent as thousandths in two bytes: 0.25 becomes 250. Because the float
-            // product is truncated, a value such as 0.029 can become 28 rather than 29.
+            // Limits are sent as thousandths in two bytes: 0.25 becomes 250. The float product is
+            // rounded, so 0.029 becomes 29.
             float fWert = nWert * 1000f;
-            int iWert = (int)fWert;
+            int iWert = (int)Math.Round(fWert);
 
             if (bSet)
                 oWert = iWert;
@@ -262,7 +262,7 @@ namespace Fennetro
             Object oWert = 0;
 
             float fWert = nWert * 1000f;
-            int iWert = (int)fWert;
+            int iWert = (int)Math.Round(fWert);
 
             if (bSet)
                 oWert = iWert;
@@ -290,7 +290,7 @@ namespace Fennetro
             Object oWert = 0;
 
             float fWert = nWert * 1000f;
-            int iWert = (int)fWert;
+            int iWert = (int)Math.Round(fWert);
 
             if (bSet)
                 oWert = iWert;
@@ -318,7 +318,7 @@ namespace Fennetro
             Object oWert = 0;
 
             float fWert = nWert * 1000f;
-            int iWert = (int)fWert;
+            int iWert = (int)Math.Round(fWert);
 
             if (bSet)
                 oWert = iWert;
@@ -880,9 +880,9 @@ namespace Fennetro
             }
             catch (Exception exDoWork)
             {
-                // Catching here means the exception never reaches RunWorkerCompleted as e.Error,
-                // so the error branch there only runs when something escapes this handler.
+                // The exception is logged and handed on to RunWorkerCompleted as e.Error.
                 errorlog("Fehler bei backgroundWorkerKali_DoWork", exDoWork, false);
+                throw;
             }
         }
 
@@ -1388,9 +1388,9 @@ namespace Fennetro
                         sArr[j] = gridDaten.Rows[i].Cells[j].Value.ToString();
                     }
 
-                    // success holds only the result of the last row, so an earlier row that failed
-                    // to convert can still be followed by deleting the device data.
-                    success = sortTextUK(ref sArr);
+                    // success stays true only while every row converts; one failed row keeps the
+                    // device data.
+                    success = sortTextUK(ref sArr) && (i == 0 || success);
 
                     for (int j = 0; j < sArr.Length; j++)
                     {

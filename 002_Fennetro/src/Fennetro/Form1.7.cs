@@ -206,11 +206,10 @@ namespace Fennetro
 								{
 									sWert = " ";
 								}
-								// Truncation counts characters, and each character encodes to two
-								// bytes.
-								if (sWert.Length > iLänge)
+								// The field holds iLänge bytes, two per character.
+								if (sWert.Length > iLänge / 2)
 								{
-									sWert = sWert.Substring(0, iLänge);
+									sWert = sWert.Substring(0, iLänge / 2);
 								}
 								byte[] baWert;
 								baWert = System.Text.Encoding.Unicode.GetBytes(sWert);

@@ -17,7 +17,7 @@ namespace Fennetro
         /// without waiting for it to be handled. A false result means the message was not posted.
         /// </summary>
         [DllImport("user32.dll")]
-        public static extern bool PostMessage(int hWnd, uint Msg, long wParam, long lParam);
+        public static extern bool PostMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
 
         // Sprachkonstanten
         const int AnzahlSprachen = 10;

@@ -44,6 +44,7 @@ namespace Fennetro
                             {
                                 // The final 255 is reported once before the loop ends, so the
                                 // receiver sees completion.
+                                state = new CurrentState();
                                 state.nStatus = n;
                                 worker.ReportProgress(0, state);
                                 break;
@@ -55,6 +56,7 @@ namespace Fennetro
                             // Any other byte breaks a pending 255 pair, so only consecutive 255s
                             // finish the loop.
                             bo255 = false;
+                            state = new CurrentState();
                             state.nStatus = n;
                             worker.ReportProgress(0, state);
                         }
@@ -70,6 +72,7 @@ namespace Fennetro
             catch (Exception e1)
             {
                 form1.errorlog("Fehler bei der Kalibrierung", e1, false);
+                throw;
             }
         }
     }

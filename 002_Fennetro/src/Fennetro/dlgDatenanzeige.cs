@@ -73,6 +73,7 @@ namespace Fennetro
                 {
                     this.PATHEXPORT = sourcePath.SelectedPath;
                 }
+                sourcePath.Dispose();
             }
             catch (Exception)
             {

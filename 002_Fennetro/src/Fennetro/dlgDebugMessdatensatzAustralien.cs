@@ -144,9 +144,9 @@ namespace Fennetro
                 for (int n = 0; n < 20; n++) bytes[19 + n] = (byte)dfLoaction.Text.Substring(n, 1).ToCharArray()[0];
                 form1.WriteMessdatensatz(int.Parse(dfDatensatz.Text), bytes, Datensatzlänge);
             }
-            catch
+            catch (Exception ex)
             {
-                MessageBox.Show("fehlerhafte Daten in den Datenfeldern, zugelassene Werte 0-255");
+                MessageBox.Show("fehlerhafte Daten in den Datenfeldern, zugelassene Werte 0-255 \r\n" + ex.ToString());
             }
         }
     }
