@@ -17,7 +17,7 @@ namespace Fennetro
         {
             if (geraeteSWDatum >= new DateTime(2012, 7, 1))
             {
-                Object Wert = "";
+                Object Wert = 0;
                 byte Stufe = 0;
 
                 if (bSet)
@@ -26,9 +26,8 @@ namespace Fennetro
                 // Command 80 carries a 3-byte number. Stufe returns the access level: 0 hides the
                 // field, and 1 or 17 show it. Any other value leaves visibility unchanged.
                 bool bRet = SendTo(80, DatenFormat._Zahl3Byte, bSet, ref Wert, ref Stufe);
-                // This cast runs whether or not the call succeeded. If Wert is still the initial
-                // empty string it throws InvalidCastException. SendTo therefore has to leave an
-                // int in Wert, or the cast needs guarding.
+                // This cast runs whether or not the call succeeded; after a failed read the count
+                // is 0.
                 AnzMessungenGeraet = (int)Wert;
                 if (bRet)
                     dfGeraetAnzMessungen.Text = Wert.ToString();
